@@ -290,7 +290,7 @@ namespace RestPad
                                 {
                                     request = new HttpRequest(
                                         this.Request.Text,
-                                        this.UseAutoCorrectMenu.Checked ? RequestMode.UseAutoCorrect : RequestMode.NoCorrect,
+                                        this.UseAutoCorrectMenu.Checked ? RequestMode.Autocorrect : RequestMode.Manual,
                                         httpMethod,
                                         this.AddressBar.Text,
                                         this.UseAttachment.Tag as string);
@@ -314,7 +314,7 @@ namespace RestPad
                             this.Invoke(
                                 (MethodInvoker)(() =>
                                 {
-                                    MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                    MessageBox.Show((ex is System.Reflection.TargetInvocationException ? ex.InnerException : ex).Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 }));
                         }
                         finally
