@@ -176,8 +176,8 @@ namespace RestPad {
             }
 
             HttpMethod = GetHttpMethod(isValidHttpMethod, httpMethod, requestLine);
-            RequestedUri = GetRequestedUri(addressText, requestLine);
             HttpVersion = GetHttpVersion(requestLine);
+            RequestedUri = GetRequestedUri(addressText, requestLine);
 
             // Any post critical settings goes after this.
             requestBody = GetEncodedBody(textBody);
