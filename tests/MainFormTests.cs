@@ -22,7 +22,10 @@ namespace RestPad.Tests
         private readonly HttpListener server = new HttpListener();
         private readonly List<Received> received = new List<Received>();
         private readonly string address;
+        private readonly System.Windows.Forms.Timer dialogWatch = new System.Windows.Forms.Timer { Interval = 50 };
         private MainForm form;
+        private Action<Form> answerDialog;
+        private string errorShown;
 
         public MainFormTests()
         {
@@ -53,6 +56,7 @@ namespace RestPad.Tests
 
         public void Dispose()
         {
+            this.dialogWatch.Dispose();
             this.form?.Dispose();
             this.server.Close();
             Environment.CurrentDirectory = this.startFolder;
@@ -76,17 +80,19 @@ namespace RestPad.Tests
         public void GoSendsThePaneRequestAndShowsTheDecodedResponse()
         {
             this.StartForm(Enumerable.Range(1, 20).Select(i => "http://old" + i + "/").ToArray());
-            Received sent = this.Send(this.address + "/send", "DELETE /ignored HTTP/1.1\r\nX-Token: 42\r\nAccept: text/plain\r\n");
+            Received sent = this.Send(
+                this.address + "/send", "PUT /ignored HTTP/1.1\r\nX-Token: 42\r\nAccept: text/plain\r\nContent-Length: 1\r\n\r\nfour");
 
-            Assert.Equal("DELETE /send", sent.Line);
+            Assert.Equal("PUT /send", sent.Line);
+            Assert.Equal("four", Encoding.UTF8.GetString(sent.Body));
             Assert.Equal("42", sent.Headers["X-Token"]);
             Assert.Equal("text/plain", sent.Headers["Accept"]);
 
             string response = this.Find<TextBox>("Response").Text;
             Assert.StartsWith("HTTP/1.1 200 OK", response);
             Assert.Contains("Content-Encoding: gzip", response);
-            Assert.EndsWith("answer to DELETE /send", response);
-            Assert.StartsWith("DELETE /send HTTP/1.1", this.Find<TextBox>("Request").Text);
+            Assert.EndsWith("answer to PUT /send", response);
+            Assert.StartsWith("PUT /send HTTP/1.1", this.Find<TextBox>("Request").Text);
             Assert.Contains("X-Token: 42", this.Find<TextBox>("Request").Text);
 
             string[] history = File.ReadAllLines("History.txt");
@@ -205,12 +211,12 @@ namespace RestPad.Tests
         public void CredentialsAnswerTheChallengeOutsideManualMode()
         {
             this.StartForm();
-            this.AnswerDialog(dialog =>
+            this.answerDialog = dialog =>
             {
                 dialog.Controls.Find("UserNameBox", true)[0].Text = "alice";
                 dialog.Controls.Find("PasswordBox", true)[0].Text = "secret";
                 ((Button)dialog.AcceptButton).PerformClick();
-            });
+            };
             this.Menu("AuthenticationMenu").PerformClick();
 
             Received sent = this.Send(this.address + "/auth", "GET /auth HTTP/1.1\r\n");
@@ -227,6 +233,7 @@ namespace RestPad.Tests
         public void WordWrapAndProxyMenusApply()
         {
             this.StartForm();
+            Assert.True(this.Find<TextBox>("Request").WordWrap && this.Find<TextBox>("Response").WordWrap);
             this.Menu("WordWrapMenu").PerformClick();
             this.Menu("UseProxyMenu").PerformClick();
 
@@ -242,19 +249,12 @@ namespace RestPad.Tests
         public void FailedRequestShowsItsCauseAndTheWindowStaysUsable()
         {
             this.StartForm();
-            string message = null;
-            this.AnswerDialog(dialog =>
-            {
-                // Mono's message box keeps its text in this field.
-                message = (string)dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-                dialog.Close();
-            });
             this.Menu("UseAutoCorrectMenu").PerformClick();
             this.Find<TextBox>("Request").Text = "hello";
             this.Find<ImageButton>("Go").PerformClick();
             this.WaitForProgress();
 
-            Assert.Equal("The request line must begin with the desired http method.", message);
+            Assert.Equal("The request line must begin with the desired http method.", this.errorShown);
             this.Menu("UseAutoCorrectMenu").PerformClick();
             Assert.Equal("POST /after", this.Send(this.address + "/after", "hello").Line);
         }
@@ -288,6 +288,8 @@ namespace RestPad.Tests
 
             this.form = new MainForm();
             this.form.Show();
+            this.dialogWatch.Tick += (sender, e) => this.AnswerDialog();
+            this.dialogWatch.Start();
         }
 
         private T Find<T>(string name) where T : Control
@@ -313,7 +315,7 @@ namespace RestPad.Tests
             int before = this.received.Count;
             press();
             this.WaitForProgress();
-            Assert.True(this.received.Count > before, "nothing reached the server: " + this.Find<TextBox>("Response").Text);
+            Assert.True(this.received.Count > before, "nothing reached the server: " + this.errorShown);
             return this.received.Last();
         }
 
@@ -330,19 +332,27 @@ namespace RestPad.Tests
             Assert.False(progress.Visible, "the request did not end");
         }
 
-        private void AnswerDialog(Action<Form> answer)
+        // Answers a modal dialog as the test asked; an error box is noted and closed.
+        private void AnswerDialog()
         {
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
+            Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(open => open.Modal);
+            if (dialog == null)
             {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(open => open.Modal);
-                if (dialog != null)
-                {
-                    timer.Dispose();
-                    answer(dialog);
-                }
-            };
-            timer.Start();
+                return;
+            }
+
+            if (this.answerDialog != null)
+            {
+                Action<Form> answer = this.answerDialog;
+                this.answerDialog = null;
+                answer(dialog);
+            }
+            else
+            {
+                // Mono's message box keeps its text in this field.
+                this.errorShown = (string)dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                dialog.Close();
+            }
         }
 
         private void Answer(HttpListenerContext context)
