@@ -26,7 +26,7 @@ namespace RestPad {
                                        requestText.StartsWith("POST ",   StringComparison.OrdinalIgnoreCase) ||
                                        requestText.StartsWith("DELETE ", StringComparison.OrdinalIgnoreCase);
 
-            if (addressText.IndexOf(':') < 0) {
+            if (addressText.IndexOf("://", StringComparison.Ordinal) < 0) {
                 addressText = "http://" + addressText;
             }
 
@@ -121,10 +121,33 @@ namespace RestPad {
             request.ContentLength = requestedHeaders.GetValue("content-length", 0L);
             request.Accept = requestedHeaders.GetValue("accept", request.Accept);
             request.UserAgent = requestedHeaders.GetValue("user-agent", request.UserAgent);
+            request.Referer = requestedHeaders.GetValue("referer", request.Referer);
+            request.Date = requestedHeaders.GetValue("date", request.Date);
+
+            if (requestedHeaders["if-modified-since"] != null) {
+                request.IfModifiedSince = requestedHeaders.GetValue("if-modified-since", request.IfModifiedSince);
+            }
+
+            string range = requestedHeaders["range"];
+            if (!string.IsNullOrEmpty(range)) {
+                string unit = range.Substring(0, range.IndexOf('=')).Trim();
+
+                foreach (string part in range.Substring(range.IndexOf('=') + 1).Split(',')) {
+                    string[] bounds = part.Trim().Split('-');
+
+                    if (bounds[0].Length > 0 && bounds[1].Length > 0) {
+                        request.AddRange(unit, long.Parse(bounds[0]), long.Parse(bounds[1]));
+                    }
+                    else {
+                        request.AddRange(unit, long.Parse(part.Trim().TrimEnd('-')));
+                    }
+                }
+            }
 
             // Grab user headers.
             var specialHeaders = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { 
-                "content-length", "accept", "user-agent", "connection", "host", "expect", "content-type"
+                "content-length", "accept", "user-agent", "connection", "host", "expect", "content-type",
+                "referer", "date", "if-modified-since", "range"
             };
 
             foreach (string key in requestedHeaders) {

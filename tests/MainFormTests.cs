@@ -81,12 +81,17 @@ namespace RestPad.Tests
         {
             this.StartForm(Enumerable.Range(1, 20).Select(i => "http://old" + i + "/").ToArray());
             Received sent = this.Send(
-                this.address + "/send", "PUT /ignored HTTP/1.1\r\nX-Token: 42\r\nAccept: text/plain\r\nContent-Length: 1\r\n\r\nfour");
+                this.address + "/send", "PUT /ignored HTTP/1.1\r\nX-Token: 42\r\nAccept: text/plain\r\nContent-Length: 1\r\nReferer: http://example.com/\r\n" +
+                "Range: bytes=0-99\r\nIf-Modified-Since: Wed, 21 Oct 2015 07:28:00 GMT\r\nDate: Thu, 22 Oct 2015 08:00:00 GMT\r\n\r\nfour");
 
             Assert.Equal("PUT /send", sent.Line);
             Assert.Equal("four", Encoding.UTF8.GetString(sent.Body));
             Assert.Equal("42", sent.Headers["X-Token"]);
             Assert.Equal("text/plain", sent.Headers["Accept"]);
+            Assert.Equal("http://example.com/", sent.Headers["Referer"]);
+            Assert.Equal("bytes=0-99", sent.Headers["Range"]);
+            Assert.Equal("Wed, 21 Oct 2015 07:28:00 GMT", sent.Headers["If-Modified-Since"]);
+            Assert.Equal("Thu, 22 Oct 2015 08:00:00 GMT", sent.Headers["Date"]);
 
             string response = this.Find<TextBox>("Response").Text;
             Assert.StartsWith("HTTP/1.1 200 OK", response);
@@ -150,6 +155,8 @@ namespace RestPad.Tests
             var request = new HttpRequest("GET / HTTP/1.1\r\n", RequestMode.Autocorrect, string.Empty, "example.com/x", null);
 
             Assert.Equal(new Uri("http://example.com/x"), request.RequestedUri);
+            request = new HttpRequest("GET / HTTP/1.1\r\n", RequestMode.Autocorrect, string.Empty, "localhost:8080/x", null);
+            Assert.Equal(new Uri("http://localhost:8080/x"), request.RequestedUri);
         }
 
         [Fact]
