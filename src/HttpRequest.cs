@@ -139,7 +139,7 @@ namespace RestPad {
                         request.AddRange(unit, long.Parse(bounds[0]), long.Parse(bounds[1]));
                     }
                     else {
-                        request.AddRange(unit, long.Parse(part.Trim().TrimEnd('-')));
+                        request.AddRange(unit, bounds[0].Length > 0 ? long.Parse(bounds[0]) : -long.Parse(bounds[1]));
                     }
                 }
             }
